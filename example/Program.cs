@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using com.zalnemex.samovr.engine;
 using UnityEngine;
 
@@ -56,8 +57,11 @@ public static class Program
 	public static void Send(Scene scene, string message)
 	{
 		foreach (MonoBehaviour script in scene.Player.GetComponentsInChildren<MonoBehaviour>())
-			if (script.enabled && script.GetType().GetMethod(message) != null)
-				script.GetType().GetMethod(message).Invoke(script, null);
+		{
+			MethodInfo method = script.GetType().GetMethod(message);
+			if (script.enabled && method != null)
+				method.Invoke(script, null);
+		}
 	}
 
 	/// <summary>
