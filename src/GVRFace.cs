@@ -88,7 +88,7 @@ public class GVRFace : MonoBehaviour
 	{
 		// when in android app, the client receives data from Sensor(Gyro / ACC) / MAG
 		Quaternion unfiltered_rotate = sensor.GetOrientation();
-		Quaternion filtered_rotate = sensor.GetOrientation();
+		Quaternion filtered_rotate = unfiltered_rotate;
 		
 		// if Application is run from Unity 
 		if (Application.platform == RuntimePlatform.WindowsEditor)

@@ -46,7 +46,8 @@ public class StereoTests : EngineTest
 		Program.Scene scene = Started();
 		Frame(scene, 0, 0, 0);
 		Frame(scene, 10, -5, 20);
-		Assert.NotEqual(Quaternion.identity, scene.EyeCenter.transform.localRotation);
+		// One sensor reading a frame: the filter's window holds four zeros and this frame's reading.
+		Near(Quaternion.Euler(new Vector3(-9.7836f, 4.8918f, 19.5672f)), scene.EyeCenter.transform.localRotation);
 		Assert.Equal(new Vector3(-0.032f, 0, 0), scene.Eyes[0].transform.localPosition);
 		Assert.Equal(new Vector3(0.032f, 0, 0), scene.Eyes[1].transform.localPosition);
 	}
