@@ -65,4 +65,11 @@ public class GVREye : MonoBehaviour
 		else
 			Graphics.Blit(sourceTexture, destination);
 	}
+	
+	public virtual void OnDestroy ()
+	{
+		// The texture made in Start holds GPU memory until it is released.
+		if (CameraTexture != null)
+			CameraTexture.Release();
+	}
 }

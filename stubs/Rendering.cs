@@ -45,6 +45,11 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
 		{
 		}
+
+		/// <summary>Holds no pixels, so there is nothing to free.</summary>
+		public void Release()
+		{
+		}
 	}
 
 	public static class Graphics
