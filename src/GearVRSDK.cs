@@ -56,25 +56,22 @@ public class GVRStereoConfig : MonoBehaviour
 	/// </summary>
 	public virtual void Awake ()
 	{
-		int tempindex;
-		
 		if (device == DeviceType.GALAXYS4)
 		{
 			//Based on field measurement
-			tempindex = deviceVer;
-			if (tempindex == 0) //For Galaxy S4
+			if (deviceVer == 0) //For Galaxy S4
 			{
 				HResolution = 1920; //[px]
 				VResolution = 1080; //[px]
 				HScreenSize = 0.115f; //[m]
 			}
-			else if (tempindex == 1) //For Galaxy S4
+			else if (deviceVer == 1) //For Galaxy S4
 			{
 				HResolution = 1920; //[px]
 				VResolution = 1080; //[px]
 				HScreenSize = 0.115f; //[m]
 			}
-			else if (tempindex == 2) //For Note4
+			else if (deviceVer == 2) //For Note4
 			{
 				HResolution = 2560; //[px]
 				VResolution = 1440; //[px]
@@ -90,8 +87,7 @@ public class GVRStereoConfig : MonoBehaviour
 		// Each eye gets half the screen width, so 0.0575 / 0.0647 gives about 0.889.
 		Aspect = HScreenSize * 0.5f  / VScreenSize; //Aspect ratio of the eye's computations
 		
-		tempindex = deviceVer;
-		if (tempindex == 0) //Galaxy 4
+		if (deviceVer == 0) //Galaxy 4
 		{
 			InterpupillaryDistance = 0.064f; //[m]
 			EyeToScreenDistance = 0.041f; //Based on the 3D optics [m]
@@ -110,7 +106,7 @@ public class GVRStereoConfig : MonoBehaviour
 			float r = Mathf.Pow(LensOffsetLeft, 2) + Mathf.Pow(1/Aspect, 2);
 			DistortionScale = DistK0 + DistK1 * r + DistK2 * r*r + DistK3 * r*r*r;
 		}
-		else if (tempindex == 1)
+		else if (deviceVer == 1)
 		{
 			InterpupillaryDistance = 0.064f; //[m]
 			EyeToScreenDistance = 0.041f; //Based on the 3D optics [m]
@@ -124,7 +120,7 @@ public class GVRStereoConfig : MonoBehaviour
 			LensOffsetLeft = (HScreenSize*0.25f - LensSeparationDistance * 0.5f) * 2 / HScreenSize;
 			LensOffsetRight = -LensOffsetLeft;
 		}
-		else if (tempindex == 2) //Note4
+		else if (deviceVer == 2) //Note4
 		{
 			InterpupillaryDistance = 0.062f; //[m]
 			EyeToScreenDistance = 0.062f; //Based on the 3D optics [m]
