@@ -41,8 +41,6 @@ public class GVREye : MonoBehaviour
 	}
 	public virtual void OnRenderImage (RenderTexture source, RenderTexture destination)
 	{
-		bool activeShader = true;
-		
 		// This first blit is overwritten by the blit below, since both write the whole
 		// destination.
 		Graphics.Blit(source, destination);
@@ -54,11 +52,11 @@ public class GVREye : MonoBehaviour
 		
 		Material mat = null;
 		
-		GVRDistortion s = (GVRDistortion)GetComponent("GVRDistortion");
+		GVRDistortion distortion = (GVRDistortion)GetComponent("GVRDistortion");
 		// The lens correction material is applied only while the static LensCorrection flag is
 		// true; otherwise the copy is plain.
-		if (GVRStereoConfig.LensCorrection == activeShader)
-			mat = s.GetMaterial();
+		if (GVRStereoConfig.LensCorrection)
+			mat = distortion.GetMaterial();
 		
 		if (mat != null)
 			Graphics.Blit(sourceTexture, destination, mat);
