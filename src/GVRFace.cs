@@ -15,8 +15,8 @@ public class GVRFace : MonoBehaviour
 	public bool UseRealScale = true;
 	public bool NoIPD = false;
 	
-	private Vector3 LeftEyePosition = new Vector3(0, 0, 0);
-	private Vector3 RightEyePosition = new Vector3(0, 0, 0);
+	private Vector3 LeftEyePosition = Vector3.zero;
+	private Vector3 RightEyePosition = Vector3.zero;
 	
 	private UnityScript.Lang.Array OrientationFilter = new UnityScript.Lang.Array();
 	private Vector3 raw_rotate;
@@ -24,7 +24,7 @@ public class GVRFace : MonoBehaviour
 	
 	public virtual void Start ()
 	{
-		Camera[] cams = gameObject.GetComponentsInChildren<Camera>() as Camera[];
+		Camera[] cams = gameObject.GetComponentsInChildren<Camera>();
 
 		foreach (Camera cam in cams)
 		{
@@ -94,8 +94,7 @@ public class GVRFace : MonoBehaviour
 		if (Application.platform == RuntimePlatform.WindowsEditor)
 			filtered_rotate = Quaternion.EulerAngles(ManualHeadRotationForEditorInDeg*Mathf.Deg2Rad);
 		
-		Vector3 initialOrient; // to compensate the initial rotation of object (android point +z)
-		initialOrient = Vector3.forward;
+		Vector3 initialOrient = Vector3.forward; // to compensate the initial rotation of object (android point +z)
 		// SetLookRotation toward forward yields identity, so this multiply leaves the rotation
 		// unchanged.
 		Quaternion direction = default(Quaternion); // default is [forward]
@@ -114,12 +113,12 @@ public class GVRFace : MonoBehaviour
 		eye.fov = GVRStereoConfig.YFov;
 		eye.aspect = GVRStereoConfig.Aspect;
 
-		GVRDistortion CameraEye = (GVRDistortion) eye.GetComponent("GVRDistortion");
+		GVRDistortion distortion = (GVRDistortion) eye.GetComponent("GVRDistortion");
 		// Moves the distortion center by the same offset as the projection, so the lens and image
 		// stay aligned.
-		CameraEye.LensCenter.x = 0.5f + projectionOffset;
-		CameraEye.LensCenter.y = 0.5f;
-		SetEyeDistortion(CameraEye);
+		distortion.LensCenter.x = 0.5f + projectionOffset;
+		distortion.LensCenter.y = 0.5f;
+		SetEyeDistortion(distortion);
 		
 		// Resets first so the offset is applied to a fresh projection and not stacked on top of an
 		// earlier one.
