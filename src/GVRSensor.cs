@@ -137,10 +137,10 @@ public class GVRSensor : MonoBehaviour
 				
 				float delta = 100;
 				Vector3 diff = FilterStorage[FilterSize-1] - FilterStorage[FilterSize-2];
-				float diffsq = Mathf.Sqrt(diff.x*diff.x + diff.y*diff.y + diff.z*diff.z);
+				float diffLength = Mathf.Sqrt(diff.x*diff.x + diff.y*diff.y + diff.z*diff.z);
 				// Large steps shrink k, which narrows the weights to favor the newest sample; a 10
 				// degree step gives k = 2e^-1, about 0.74.
-				float k = 2.0f * Mathf.Exp(-1.0f * diffsq*diffsq / delta);
+				float k = 2.0f * Mathf.Exp(-1.0f * diffLength*diffLength / delta);
 				
 				Vector3 filtered = Vector3.zero;
 				float totalw = 0;
